@@ -1,0 +1,108 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public partial class ChangeCameraPositions : MonoBehaviour
+{
+	[HideInInspector]
+	public int Position;
+	private int TotalPositions;
+	public GameObject[] envoirnments;
+	public Vector3[] cameraPositions;
+	public Vector3[] cameraRotations;
+	public GameObject Controls;
+	public GameObject skipBtn;
+
+	public ChangeCameraPositions () 
+	{
+		TotalPositions = 2;
+	}
+
+	public virtual void Start()
+	{
+		UnityAdsHelper.ShowAd();
+	}
+
+	public virtual void NetworkTest()
+	{
+	}
+
+	public virtual void Update()
+	{
+		// On Android the back button maps to Escape.
+		if ( Input.GetKey( KeyCode.Escape ) )
+		{
+			Application.Quit (  );
+		}
+	}
+
+	/// <summary>
+	/// Each call advances one step. Positions 1..TotalPositions show an environment and camera
+	/// pose. Past the last step only the controls are enabled, and Position keeps growing.
+	/// </summary>
+	public virtual void ChangePosition()
+	{
+		Position++;
+		if ( Position > TotalPositions )
+		{
+			EnableControls (  );
+		}
+		if ( Position <= TotalPositions )
+		{
+			ActivateEnvoirnments( Position );
+			ChangeCameraPosition( Position );
+			ChangeCameraRotation( Position );
+		}
+	}
+
+	public virtual void ActivateEnvoirnments( int position )
+	{
+		// Inclusive of TotalPositions. envoirnments, cameraPositions and cameraRotations need
+		// TotalPositions + 1 entries (3 by default). Only the entry at position stays active.
+		for ( int i = 0; i <= TotalPositions; ++i )
+		{
+			if ( ( i == position ) )
+			{
+				envoirnments[i].SetActive( true );
+			}
+			else
+			{
+				envoirnments[i].SetActive( false );
+			}
+		}
+	}
+
+	public virtual void ChangeCameraPosition( int position )
+	{
+		gameObject.transform.position = cameraPositions[position];
+	}
+
+	public virtual void ChangeCameraRotation( int position )
+	{
+		gameObject.transform.eulerAngles = cameraRotations[position];
+	}
+
+	public virtual void HideLastStory()
+	{
+		var store1 = default( Transform );
+		// Environment 2 must hold children named story_3 and Text_3 with these components.
+		store1 = envoirnments[2].transform.FindChild( "story_3" );
+		((GUITexture)store1.GetComponent( typeof( GUITexture ) )).enabled = false;
+		((Fader)store1.GetComponent( typeof( Fader ) )).enabled = false;
+		var store2 = default( Transform );
+		store2 = envoirnments[2].transform.FindChild( "Text_3" );
+		((GUIText)store2.GetComponent( typeof( GUIText ) )).enabled = false;
+		if ( (AudioSource)store2.GetComponent( typeof( AudioSource ) ) )
+		{
+			((AudioSource)store2.GetComponent( typeof( AudioSource ) )).enabled = false;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+
+}

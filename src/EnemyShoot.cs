@@ -1,0 +1,7 @@
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public partial class EnemyShoot : MonoBehaviour
+{
+}

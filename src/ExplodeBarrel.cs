@@ -1,0 +1,38 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class ExplodeBarrel : MonoBehaviour
+{
+    public GameObject explosion;
+    public GameObject[] enemies;
+    
+    public virtual void Explode()
+    {
+        Instantiate(explosion, transform.position, transform.rotation);
+        ExplodeSound();
+        KillEnemies();
+        Destroy(gameObject);
+    }
+    
+    public virtual void KillEnemies()
+    {
+        GameObject enemy;
+        foreach (GameObject enemy_loopVariable in enemies)
+        {
+            enemy = enemy_loopVariable;
+            if (enemy)
+            {
+                enemy.gameObject.SendMessage("ApplyAnimation", "Dying", SendMessageOptions.DontRequireReceiver);
+                enemy.gameObject.SendMessage("EnemyDied", false, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+    }
+    
+    public virtual void ExplodeSound()
+    {
+        if (PlayerPrefs.GetInt("Sound") == 0)
+        {
+            audio.Play();
+        }
+    }
+}
