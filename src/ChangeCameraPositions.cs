@@ -85,6 +85,24 @@ public partial class ChangeCameraPositions : MonoBehaviour
 		gameObject.transform.eulerAngles = cameraRotations[position];
 	}
 
+	/// <summary>
+	/// Ends the story on the last step: its environment and camera pose, the last story hidden,
+	/// the menu controls shown and skip hidden. Position never steps back below the last step.
+	/// </summary>
+	public virtual void EnableControls()
+	{
+		if ( Position < TotalPositions )
+		{
+			Position = TotalPositions;
+		}
+		ActivateEnvoirnments( TotalPositions );
+		ChangeCameraPosition( TotalPositions );
+		ChangeCameraRotation( TotalPositions );
+		HideLastStory (  );
+		Controls.SetActive( true );
+		skipBtn.SetActive( false );
+	}
+
 	public virtual void HideLastStory()
 	{
 		var store1 = default( Transform );
