@@ -24,6 +24,11 @@ public partial class ChangeCameraPositions : MonoBehaviour
 	public virtual void Start()
 	{
 		UnityAdsHelper.ShowAd();
+		// Coming back from level selection or Home opens the menu without the story.
+		if ( !GameStarter.showStory )
+		{
+			EnableControls (  );
+		}
 	}
 
 	public virtual void NetworkTest()

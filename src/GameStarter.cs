@@ -101,5 +101,6 @@ public partial class GameStarter : MonoBehaviour
     
     public virtual void EnableControls()
     {
+        ((ChangeCameraPositions)FindObjectOfType(typeof(ChangeCameraPositions))).EnableControls();
     }
 }

@@ -101,6 +101,9 @@ public class WaveEndController : MonoBehaviour
 	}
 
 	public virtual  void  ShowEndText (){
+		// Start calls this before WaveNum is set, so the wave comes from WaveManager.
+		WaveMessage.SetActive (true);
+		((GUIText)WaveNumber.gameObject.GetComponent(typeof(GUIText))).guiText.text = "Wave " + WaveManager.WaveNum;
 	}
 
 	public virtual  void  OnFailedAction (){
@@ -344,10 +347,10 @@ public class WaveManager : MonoBehaviour
 	/// <summary>
 	/// isWaveComplete must be set before SetObjects(false) activates WaveEndMenu.
 	/// WaveEndController.Start reads it at that moment. The next map is unlocked before the delay,
-	/// whichever the outcome.
+	/// only when the wave is complete.
 	/// </summary>
 	public virtual IEnumerator ActionToPerformAfterWaveOver ( bool waveStatus  ){
-		UnlockNextMap ();
+		if (waveStatus) UnlockNextMap ();
 		yield return new WaitForSeconds (2);
 		ShowAd ();
 		isWaveComplete = waveStatus;
@@ -358,7 +361,7 @@ public class WaveManager : MonoBehaviour
 
 	public virtual  void  NextWave (){
 		WaveNum += 1;
-		if (WaveNum < ((System.Array)NumEenemyWave).Length) NumEnemyInWave = NumEenemyWave [WaveNum];
+		if (WaveNum < ((System.Array)NumEenemyWave).Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
 		Waves [WaveNum - 1].SetActive (true);
 		SetNextObjective ();
 		isTimeRead = false;
