@@ -107,9 +107,13 @@ namespace UnityEngine
 			}
 		}
 
+		string playing;
+
+		/// <summary>Playing the clip that already plays goes on with it, so only a change prints a line.</summary>
 		public bool Play( string clip )
 		{
-			Engine.Print( "animation: " + name + " plays " + clip );
+			if ( clip != playing ) Engine.Print( "animation: " + name + " plays " + clip );
+			playing = clip;
 			return true;
 		}
 	}

@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static readonly List<string> log = new List<string>();
 		public static float frameLength = 0.02f;
 		public static bool quit;
+		public static int loads;
 		internal static double time;
 		internal static int frameCount;
 		internal static bool loading;
@@ -44,10 +45,11 @@ namespace UnityEngine
 			try { scenes[level](); }
 			finally { loading = false; }
 			foreach ( var o in objects.ToList() ) if ( o.activeInHierarchy ) o.Wake();
+			loads++;
 			Print( "scene: " + level );
 		}
 
-		/// <summary>One frame: Start, Update, coroutines, LateUpdate, OnGUI, then destroys and a pending load.</summary>
+		/// <summary>One frame: Start (also for what woke during Start), Update, coroutines, LateUpdate, OnGUI, then destroys and a pending load.</summary>
 		public static void Step()
 		{
 			frameCount++;
@@ -57,15 +59,23 @@ namespace UnityEngine
 				b.started = true;
 				Call( b, "Start" );
 			}
-			foreach ( var b in Live() ) if ( Alive( b ) ) Call( b, "Update" );
+			foreach ( var b in Live() ) if ( Alive( b ) )
+			{
+				if ( !b.started )
+				{
+					b.started = true;
+					Call( b, "Start" );
+				}
+				Call( b, "Update" );
+			}
 			foreach ( var c in coroutines.ToList() )
 			{
 				if ( !c.owner || !c.owner.gameObject.activeInHierarchy ) coroutines.Remove( c );
 				else if ( frameCount >= c.frame && time >= c.until - 1e-6 ) Resume( c );
 			}
-			foreach ( var b in Live() ) if ( Alive( b ) ) Call( b, "LateUpdate" );
+			foreach ( var b in Live() ) if ( Alive( b ) && b.started ) Call( b, "LateUpdate" );
 			GUI.drawn.Clear();
-			foreach ( var b in Live() ) if ( Alive( b ) ) Call( b, "OnGUI" );
+			foreach ( var b in Live() ) if ( Alive( b ) && b.started ) Call( b, "OnGUI" );
 			GUI.pressed = null;
 			foreach ( var d in destroys.Where( d => d.Item1 <= time + 1e-6 ).ToList() )
 			{

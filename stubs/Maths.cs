@@ -59,6 +59,7 @@ namespace UnityEngine
 		public Quaternion( float x, float y, float z, float w ) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Quaternion identity { get { return new Quaternion( 0, 0, 0, 1 ); } }
+		public override string ToString() { return "(" + x.ToString( "0.###" ) + ", " + y.ToString( "0.###" ) + ", " + z.ToString( "0.###" ) + ", " + w.ToString( "0.###" ) + ")"; }
 
 		public static Quaternion operator *( Quaternion a, Quaternion b )
 		{
@@ -161,12 +162,14 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color( float r, float g, float b, float a ) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public override string ToString() { return "RGBA(" + r.ToString( "0.##" ) + ", " + g.ToString( "0.##" ) + ", " + b.ToString( "0.##" ) + ", " + a.ToString( "0.##" ) + ")"; }
 	}
 
 	public struct Rect
 	{
 		public float x, y, width, height;
 		public Rect( float x, float y, float width, float height ) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public override string ToString() { return "(x:" + x + ", y:" + y + ", width:" + width + ", height:" + height + ")"; }
 		public bool Contains( Vector2 point ) { return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height; }
 	}
 }

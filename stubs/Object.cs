@@ -149,6 +149,7 @@ namespace UnityEngine
 		public Component GetComponent( Type type ) { return components.FirstOrDefault( type.IsInstanceOfType ); }
 		public Component GetComponent( string type ) { return components.FirstOrDefault( c => c.GetType().Name == type.Replace( " ", "" ) ); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent( typeof( T ) ); }
+		public Component[] GetComponents( Type type ) { return components.Where( type.IsInstanceOfType ).ToArray(); }
 
 		public Component GetComponentInChildren( Type type )
 		{
