@@ -250,7 +250,7 @@ public static class Scenes
 		var endMenu = manager.WaveEndMenu = Obj( "WaveEndMenu", null, 0, 0, 0, false );
 		var background = Obj( "Background", endMenu );
 		Picture( background, "wave_end" );
-		var message = Obj( "WaveMessage", endMenu );
+		var message = Obj( "WaveMessage", endMenu, 0, 0, 0, false );
 		Picture( message, "wave_message" );
 		var messageText = Obj( "WaveMessageTxt", endMenu );
 		Words( messageText, "" );
