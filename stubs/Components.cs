@@ -240,8 +240,5 @@ namespace UnityEngine.UI
 		public string text = "";
 	}
 
-	public class RawImage : MonoBehaviour
-	{
-		public Texture texture;
-	}
+	public class RawImage : MonoBehaviour { }
 }

@@ -36,7 +36,6 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			copy.SetActive( true );
-			foreach ( var o in copy.Subtree() ) if ( o.activeInHierarchy ) o.Wake();
 			return copy;
 		}
 
@@ -107,7 +106,7 @@ namespace UnityEngine
 		{
 			var copy = new GameObject( parent == null ? name + "(Clone)" : name );
 			copy.tag = tag;
-			copy.active = active;
+			copy.active = parent != null && active; // the copy wakes when Instantiate activates it
 			map[this] = copy;
 			map[transform] = copy.transform;
 			copy.transform.parent = parent;
