@@ -58,11 +58,12 @@ public static class Host
 				case "gui": GUI.pressed = string.Join( " ", w.Skip( 1 ) ); break;
 				case "set":
 					var names = w[2].Split( '.' );
-					var member = (MemberInfo)o.GetComponent( names[0] ).GetType().GetField( names[1] ) ?? o.GetComponent( names[0] ).GetType().GetProperty( names[1] );
+					var target = o.GetComponent( names[0] );
+					var member = (MemberInfo)target.GetType().GetField( names[1] ) ?? target.GetType().GetProperty( names[1] );
 					var type = member is FieldInfo f ? f.FieldType : ( (PropertyInfo)member ).PropertyType;
 					var value = type == typeof( Vector3 ) ? Vector( w[3] ) : type.IsEnum ? Enum.Parse( type, w[3] ) : Convert.ChangeType( w[3], type, CultureInfo.InvariantCulture );
-					if ( member is FieldInfo field ) field.SetValue( o.GetComponent( names[0] ), value );
-					else ( (PropertyInfo)member ).SetValue( o.GetComponent( names[0] ), value );
+					if ( member is FieldInfo field ) field.SetValue( target, value );
+					else ( (PropertyInfo)member ).SetValue( target, value );
 					return;
 				case "show": Show( o ); return;
 				case "screen": ShowScreen(); return;
