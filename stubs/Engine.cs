@@ -54,18 +54,10 @@ namespace UnityEngine
 		{
 			frameCount++;
 			time += Time.deltaTime;
-			foreach ( var b in Live() ) if ( !b.started && Alive( b ) )
-			{
-				b.started = true;
-				Call( b, "Start" );
-			}
+			foreach ( var b in Live() ) if ( Alive( b ) ) StartOnce( b );
 			foreach ( var b in Live() ) if ( Alive( b ) )
 			{
-				if ( !b.started )
-				{
-					b.started = true;
-					Call( b, "Start" );
-				}
+				StartOnce( b );
 				Call( b, "Update" );
 			}
 			foreach ( var c in coroutines.ToList() )
@@ -95,6 +87,13 @@ namespace UnityEngine
 				else Debug.LogError( "Level '" + pendingLevel + "' couldn't be loaded" );
 				pendingLevel = null;
 			}
+		}
+
+		static void StartOnce( Behaviour b )
+		{
+			if ( b.started ) return;
+			b.started = true;
+			Call( b, "Start" );
 		}
 
 		static List<Behaviour> Live() { return objects.Where( o => o.activeInHierarchy ).SelectMany( o => o.components.OfType<Behaviour>() ).Where( b => b.awoken ).ToList(); }
