@@ -1,5 +1,5 @@
 // The start: a console host that does the engine's part. It builds the scenes, starts in Story, and takes
-// one typed command a line (shared/JOBS.md, "The start") until the input ends or the game quits.
+// one typed command a line (the README's "Start" lists them) until the input ends or the game quits.
 using System;
 using System.Collections;
 using System.Globalization;

@@ -1,5 +1,6 @@
 // Engine stand-in (the engine itself is not on these machines): objects, game objects, components,
-// behaviours and transforms, with the life cycle and messages of shared/ENGINE.md. Plain state only.
+// behaviours and transforms, with the engine's life cycle (Awake, OnEnable, Start, the frame calls, OnDisable)
+// and its messages (SendMessage, SendMessageUpwards). Plain state only.
 using System;
 using System.Collections;
 using System.Collections.Generic;
