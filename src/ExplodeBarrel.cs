@@ -32,7 +32,7 @@ public partial class ExplodeBarrel : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Sound") == 0)
         {
-            audio.Play();
+            AudioSource.PlayClipAtPoint(audio.clip, transform.position);
         }
     }
 }

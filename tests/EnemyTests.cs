@@ -106,7 +106,7 @@ public class EnemyTests : Play
 		Do( "send Barrel Explode" );
 		Assert.Null( O( "Barrel" ) );
 		Assert.NotNull( O( "Explosion(Clone)" ) );
-		Assert.True( Logged( "sound: Barrel plays explosion" ) );
+		Assert.True( Logged( "sound: explosion at (8, 0.5, 22)" ) );
 		Assert.True( Logged( "animation: MovingEnemy plays die" ) );
 		Do( "wait 2.1" );
 		Assert.Null( O( "MovingEnemy" ) );
