@@ -26,16 +26,19 @@ public partial class GameUI : MonoBehaviour
     
     public virtual void OnGUI()
     {
-        if ((bool) skin) GUI.skin = skin;
-        skin.label.fontSize = 25;
-        skin.label.alignment = TextAnchor.UpperLeft;
-        skin.label.fontSize = 15;
-        skin.label.alignment = TextAnchor.UpperLeft;
+        if ((bool) skin)
+        {
+            GUI.skin = skin;
+            skin.label.fontSize = 25;
+            skin.label.alignment = TextAnchor.UpperLeft;
+            skin.label.fontSize = 15;
+            skin.label.alignment = TextAnchor.UpperLeft;
+        }
         if (Boo.Lang.Runtime.RuntimeServices.ToBool(showmainmenu))
         {
             GUI.Box(new Rect(0, Screen.height / 2 - 60, Screen.width, 180), "Mainmenu");
             Screen.lockCursor = false;
-            skin.label.fontSize = 25;
+            if ((bool) skin) skin.label.fontSize = 25;
             if (GUI.Button(new Rect(Screen.width / 2 - 150, Screen.height / 2, 300, 40), "RESUME"))
             {
                 AudioSource.PlayClipAtPoint(menuSound, Vector3.zero);
@@ -45,6 +48,7 @@ public partial class GameUI : MonoBehaviour
             {
                 AudioSource.PlayClipAtPoint(menuSound, Vector3.zero);
                 showmainmenu = false;
+                Application.Quit();
             }
         }
         else

@@ -23,8 +23,11 @@ public partial class LabelText : MonoBehaviour
         if (Time.time >= texttime) textalpha += (0 - textalpha) / 100;
         else textalpha += (1 - textalpha) / 100;
         GUI.color = new Color(1, 1, 1, textalpha);
-        skin.label.alignment = TextAnchor.MiddleCenter;
-        skin.label.fontSize = 25;
+        if ((bool) skin)
+        {
+            skin.label.alignment = TextAnchor.MiddleCenter;
+            skin.label.fontSize = 25;
+        }
         if (!string.IsNullOrEmpty(textcenter)) GUI.Label(new Rect(0, Screen.height / 2 - 50, Screen.width, 50), textcenter);
     }
     

@@ -61,6 +61,13 @@ public class ControlTests : Play
 		var shown = Alpha();
 		Do( "wait 1" );
 		Assert.True( shown > 0.3f && Alpha() < shown );
+		C<GameUI>( "GameUI" ).skin = null;
+		C<LabelText>( "GameUI" ).skin = null;
+		Do( "gui Pause", "wait 0.02" );
+		Assert.Contains( "box Mainmenu", GUI.drawn );
+		Assert.Contains( GUI.drawn, d => d.StartsWith( "label Ready" ) );
+		Do( "gui QUIT" );
+		Assert.True( Engine.quit );
 	}
 
 	[Fact]
