@@ -68,6 +68,14 @@ public partial class EnemyRaycaster : MonoBehaviour
                 {
                 }
             }
+            else
+            {
+                transform.SendMessageUpwards("ApplyAnimation", "Idle", SendMessageOptions.DontRequireReceiver);
+                transform.SendMessageUpwards("ShootingAvailable", false, SendMessageOptions.DontRequireReceiver);
+
+                if (!alwaysLookTowards)
+                    ((LookTowards)gameObject.transform.parent.GetComponent(typeof(LookTowards))).enabled = false;
+            }
         }
     }
 

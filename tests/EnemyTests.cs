@@ -69,6 +69,11 @@ public class EnemyTests : Play
 		Assert.True( O( "Muzzle" ).activeSelf );
 		Do( "wait 0.3" );
 		Assert.False( O( "Muzzle" ).activeSelf );
+		Do( "set Player Transform.position -24,1,36", "wait 0.02" );
+		Assert.False( enemy.isShootingAvailable );
+		Assert.Equal( "animation: Enemy plays idle", Last( "animation: Enemy " ) );
+		Do( "set Player Transform.position 0,1,0", "wait 0.02" );
+		Assert.True( enemy.isShootingAvailable );
 		Do( "set Raycaster EnemyRaycaster.Range 10", "wait 0.02" );
 		Assert.False( enemy.isShootingAvailable );
 		Assert.False( C<LookTowards>( "Enemy" ).enabled );
