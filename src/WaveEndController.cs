@@ -274,6 +274,7 @@ public class WaveManager : MonoBehaviour
 	public Vector3[] PlayerPosition;
 	public Vector3[] PlayerRotation;
 	private bool spawnenable;
+	private bool isWaveOver;
 	[System.NonSerialized]
 	public static bool isWaveComplete;
 
@@ -291,6 +292,7 @@ public class WaveManager : MonoBehaviour
 	}
 
 	public virtual  void  SetPostCounterInStart (){
+		postsDone = 0;
 		WavePostsCounter.text = "0/" + WaveCheckPosts [WaveNum - 1];
 	}
 
@@ -350,6 +352,8 @@ public class WaveManager : MonoBehaviour
 	/// only when the wave is complete.
 	/// </summary>
 	public virtual IEnumerator ActionToPerformAfterWaveOver ( bool waveStatus  ){
+		if (isWaveOver) yield break;
+		isWaveOver = true;
 		if (waveStatus) UnlockNextMap ();
 		yield return new WaitForSeconds (2);
 		ShowAd ();
@@ -361,11 +365,13 @@ public class WaveManager : MonoBehaviour
 
 	public virtual  void  NextWave (){
 		WaveNum += 1;
-		if (WaveNum < ((System.Array)NumEenemyWave).Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
+		if (WaveNum <= ((System.Array)NumEenemyWave).Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
 		Waves [WaveNum - 1].SetActive (true);
 		SetNextObjective ();
+		SetPostCounterInStart ();
 		isTimeRead = false;
 		spawnenable = true;
+		isWaveOver = false;
 		SetObjects (true);
 	}
 
@@ -379,12 +385,14 @@ public class WaveManager : MonoBehaviour
         {
             ((GUITexture)GameObject.Find("NextWave").GetComponent(typeof(GUITexture))).enabled = true;
 			WaveNum += 1;
-			if (WaveNum < ((System.Array)NumEenemyWave).Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
+			if (WaveNum <= ((System.Array)NumEenemyWave).Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
 			((HealthRefill)GetComponent(typeof(HealthRefill))).RefillChecker (WaveNum - 1);
 			Waves [WaveNum - 1].SetActive (true);
 			SetNextObjective ();
+			SetPostCounterInStart ();
 			isTimeRead = false;
 			spawnenable = true;
+			isWaveOver = false;
 		} 
         else 
         {
