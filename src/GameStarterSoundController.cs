@@ -15,7 +15,7 @@ public partial class GameStarterSoundController : MonoBehaviour
     {
         PlayerPrefs.SetInt("Music", PlayerPrefs.GetInt("Music"));
         PlayerPrefs.SetInt("Sound", PlayerPrefs.GetInt("Sound"));
-        musicFlag = PlayerPrefs.GetInt("Music");
+        musicFlag = PlayerPrefs.GetInt(btn_type);
         if (musicFlag == 0)
         {
             if (btn_type == "Sound")
