@@ -11,9 +11,10 @@ public partial class HeadshotText : MonoBehaviour
     
     public virtual void Update()
     {
-        if (((GUITexture)gameObject.GetComponent(typeof(GUITexture))).enabled == true)
+        if (((GUITexture)gameObject.GetComponent(typeof(GUITexture))).enabled == true && playSound == true)
         {
             DyingSound();
+            playSound = false;
             StartCoroutine(Hide());
         }
     }
