@@ -64,16 +64,14 @@ public class CarHandling : MonoBehaviour
 		// steering input.
 		if ( ( hAxis != 0 ) )
 		{
-			var zAngle = ( -Input.GetAxis( "Horizontal" ) * 15 );
 			var tiltAngles = transform.eulerAngles;
-			tiltAngles.z = zAngle;
+			tiltAngles.z = ( -Input.GetAxis( "Horizontal" ) * 15 );
 			this.transform.eulerAngles = tiltAngles;
 		}
 		else
 		{
-			var resetAngle = 0;
 			var levelAngles = transform.eulerAngles;
-			levelAngles.z = resetAngle;
+			levelAngles.z = 0;
 			this.transform.eulerAngles = levelAngles;
 		}
 	}

@@ -110,17 +110,15 @@ public partial class ChangeCameraPositions : MonoBehaviour
 
 	public virtual void HideLastStory()
 	{
-		var store1 = default( Transform );
 		// Environment 2 must hold children named story_3 and Text_3 with these components.
-		store1 = envoirnments[2].transform.FindChild( "story_3" );
-		((GUITexture)store1.GetComponent( typeof( GUITexture ) )).enabled = false;
-		((Fader)store1.GetComponent( typeof( Fader ) )).enabled = false;
-		var store2 = default( Transform );
-		store2 = envoirnments[2].transform.FindChild( "Text_3" );
-		((GUIText)store2.GetComponent( typeof( GUIText ) )).enabled = false;
-		if ( (AudioSource)store2.GetComponent( typeof( AudioSource ) ) )
+		var story = envoirnments[2].transform.FindChild( "story_3" );
+		((GUITexture)story.GetComponent( typeof( GUITexture ) )).enabled = false;
+		((Fader)story.GetComponent( typeof( Fader ) )).enabled = false;
+		var text = envoirnments[2].transform.FindChild( "Text_3" );
+		((GUIText)text.GetComponent( typeof( GUIText ) )).enabled = false;
+		if ( (AudioSource)text.GetComponent( typeof( AudioSource ) ) )
 		{
-			((AudioSource)store2.GetComponent( typeof( AudioSource ) )).enabled = false;
+			((AudioSource)text.GetComponent( typeof( AudioSource ) )).enabled = false;
 		}
 	}
 

@@ -27,8 +27,7 @@ public class EnableAddProgress : MonoBehaviour
 		this.AddProgress.SetActive( true );
 		base.collider.enabled = false;
 		other.gameObject.SendMessageUpwards( "NextTarget", SendMessageOptions.DontRequireReceiver );
-		var store = GameObject.Find( "Pointer" );
-		store.gameObject.SendMessage( "NextTarget", SendMessageOptions.DontRequireReceiver );
+		GameObject.Find( "Pointer" ).SendMessage( "NextTarget", SendMessageOptions.DontRequireReceiver );
 	}
 
 	public virtual void Main()

@@ -159,12 +159,12 @@ public class Enemy : MonoBehaviour
 			}
 			else
 			{
-				var store = enemeyHealth.ToString (  );
+				var digits = enemeyHealth.ToString (  );
 				// Drops the last digit to pick the sprite. For example, 73 gives sprite 7, 9 gives
 				// 0, and 100 gives 10, so healthBarTex needs index health/10 for the highest
 				// health used.
-				store = store.Length > 1 ? store.Remove( store.Length - 1 ) : "0";
-				((SpriteRenderer)healthBarObj.gameObject.GetComponent( typeof( SpriteRenderer ) )).sprite = healthBarTex[int.Parse( store )];
+				digits = digits.Length > 1 ? digits.Remove( digits.Length - 1 ) : "0";
+				((SpriteRenderer)healthBarObj.gameObject.GetComponent( typeof( SpriteRenderer ) )).sprite = healthBarTex[int.Parse( digits )];
 			}
 		}
 	}
@@ -214,8 +214,7 @@ public class Enemy : MonoBehaviour
 
 	public virtual IEnumerator FireBullet()
 	{
-		var RayPoint = default( Transform );
-		RayPoint = gameObject.transform.FindChild( "RayPoint" );
+		var RayPoint = gameObject.transform.FindChild( "RayPoint" );
 		// Spawns the bullet one unit from RayPoint toward the player, using RayPoint's rotation.
 		// This needs a child named RayPoint.
 		Instantiate( bullet, ( RayPoint.position + (playerPosition.position - RayPoint.position).normalized ), RayPoint.rotation );
@@ -338,9 +337,7 @@ public class Enemy : MonoBehaviour
 		gameObject.tag = string.Empty;
 		((Enemy)gameObject.GetComponent( typeof( Enemy ) )).enabled = false;
 		((TankDestroyed)gameObject.GetComponent( typeof( TankDestroyed ) )).ChangeMaterial (  );
-		var store = default( LookTowards );
-		store = (LookTowards)gameObject.GetComponentInChildren( typeof( LookTowards ) );
-		store.StopLooking (  );
+		((LookTowards)gameObject.GetComponentInChildren( typeof( LookTowards ) )).StopLooking (  );
 	}
 
 	public virtual void AddScore( int score )

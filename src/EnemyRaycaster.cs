@@ -48,9 +48,7 @@ public partial class EnemyRaycaster : MonoBehaviour
 
     public virtual void MoveRay()
     {
-        Vector3 fwd = default(Vector3);
-
-        fwd = target.transform.position - transform.position;
+        Vector3 fwd = target.transform.position - transform.position;
 
         if (Physics.Raycast(transform.position, fwd, out hitt, 1000))
         {

@@ -16,10 +16,8 @@ public partial class ExplodeBarrel : MonoBehaviour
     
     public virtual void KillEnemies()
     {
-        GameObject enemy;
-        foreach (GameObject enemy_loopVariable in enemies)
+        foreach (GameObject enemy in enemies)
         {
-            enemy = enemy_loopVariable;
             if (enemy)
             {
                 enemy.gameObject.SendMessage("ApplyAnimation", "Dying", SendMessageOptions.DontRequireReceiver);

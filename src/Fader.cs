@@ -32,10 +32,9 @@ public partial class Fader : MonoBehaviour
         tmpColor.a = alphaOut;
         GUI.color = tmpColor;
         GUI.depth = drawDepth;
-        float tmpAlpha = alphaOut;
-        Color tmpColor1 = ((GUITexture)GetComponent(typeof(GUITexture))).color;
-        tmpColor1.a = tmpAlpha;
-        ((GUITexture)GetComponent(typeof(GUITexture))).color = tmpColor1;
+        Color textureColor = ((GUITexture)GetComponent(typeof(GUITexture))).color;
+        textureColor.a = alphaOut;
+        ((GUITexture)GetComponent(typeof(GUITexture))).color = textureColor;
         if (alphaOut <= 0)
         {
             fadeOutController = false;
@@ -52,10 +51,9 @@ public partial class Fader : MonoBehaviour
         tmpColor.a = alphaIn;
         GUI.color = tmpColor;
         GUI.depth = drawDepth;
-        float tmpAlpha = alphaIn;
-        Color tmpColor1 = ((GUITexture)GetComponent(typeof(GUITexture))).color;
-        tmpColor1.a = tmpAlpha;
-        ((GUITexture)GetComponent(typeof(GUITexture))).color = tmpColor1;
+        Color textureColor = ((GUITexture)GetComponent(typeof(GUITexture))).color;
+        textureColor.a = alphaIn;
+        ((GUITexture)GetComponent(typeof(GUITexture))).color = textureColor;
         if (alphaIn >= 0.8f)
         {
             fadeInController = false;

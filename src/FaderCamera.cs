@@ -63,8 +63,7 @@ public partial class FaderCamera : MonoBehaviour
     
     public virtual IEnumerator GivePauseAndChangeCamera()
     {
-        ChangeCameraPositions cameraChange = null;
-        cameraChange = (ChangeCameraPositions) GetComponent(typeof(ChangeCameraPositions));
+        ChangeCameraPositions cameraChange = (ChangeCameraPositions) GetComponent(typeof(ChangeCameraPositions));
         cameraChange.ChangePosition();
         yield return new WaitForSeconds(1);
     }

@@ -17,14 +17,10 @@ public partial class Follow : MonoBehaviour
     {
         if (((bool)target) && followTarget)
         {
-            float auxX = target.gameObject.transform.position.x;
-            Vector3 tempPosObj = gameObject.transform.position;
-            tempPosObj.x = auxX;
-            gameObject.transform.position = tempPosObj;
-            float auxZ = (target.gameObject.transform.position.z);
-            Vector3 tempPosObj1 = gameObject.transform.position;
-            tempPosObj1.z = auxZ;
-            gameObject.transform.position = tempPosObj1;
+            Vector3 position = gameObject.transform.position;
+            position.x = target.gameObject.transform.position.x;
+            position.z = target.gameObject.transform.position.z;
+            gameObject.transform.position = position;
         }
     }
 }

@@ -16,13 +16,11 @@ public partial class GameSoundManager : MonoBehaviour
     
     public virtual void Update()
     {
-        GameObject enemy;
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
             enemies = GameObject.FindGameObjectsWithTag("Enemy");
-            foreach (GameObject enemy_loopVariable in enemies)
+            foreach (GameObject enemy in enemies)
             {
-                enemy = enemy_loopVariable;
                 ((AudioSource)enemy.gameObject.GetComponent(typeof(AudioSource))).enabled = false;
             }
             

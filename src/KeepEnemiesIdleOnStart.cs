@@ -12,10 +12,8 @@ public partial class KeepEnemiesIdleOnStart : MonoBehaviour
 
     public  virtual void SetEnemies(bool val)
     {
-        GameObject enemy;
-        foreach (GameObject enemy_loopVariable in enemies)
+        foreach (GameObject enemy in enemies)
         {
-            enemy = enemy_loopVariable;
             Debug.Log("Times");
             ((EnemyRaycaster)enemy.gameObject.GetComponentInChildren(typeof(EnemyRaycaster))).enabled = val;
         }

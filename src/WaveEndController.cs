@@ -178,8 +178,7 @@ public class WaveEndController : MonoBehaviour
 	}
 
 	public virtual  void  UnlockNextMap (){
-		int next_map_number = default( int );
-		next_map_number = (PlayerPrefs.GetInt ("CurrentMap") + 1);
+		int next_map_number = PlayerPrefs.GetInt ("CurrentMap") + 1;
 		PlayerPrefs.SetInt ("Map_" + next_map_number + "_Available", 1);
 	}
 
@@ -433,8 +432,7 @@ public class WaveManager : MonoBehaviour
 	/// With CurrentMap 3, this sets "Map_4_Available" to 1.
 	/// </summary>
 	public virtual  void  UnlockNextMap (){
-		int next_map_number = default( int );
-		next_map_number = (PlayerPrefs.GetInt ("CurrentMap") + 1);
+		int next_map_number = PlayerPrefs.GetInt ("CurrentMap") + 1;
 		PlayerPrefs.SetInt ("Map_" + next_map_number + "_Available", 1);
 	}
 
