@@ -34,7 +34,7 @@ public class AutoTypeText : MonoBehaviour
 		var letterCount = letters.Length;
 		while ( index < letterCount )
 		{
-			this.guiText.text = RuntimeServices.op_Addition( this.guiText.text, letters[index] );
+			this.guiText.text = this.guiText.text + letters[index];
 			// The typing sound follows the Music preference, not Sound. A value of 0, or an unset
 			// key, plays it.
 			if ( ( PlayerPrefs.GetInt( "Music" ) == 0 ) && sound )

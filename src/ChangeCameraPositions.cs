@@ -116,7 +116,7 @@ public partial class ChangeCameraPositions : MonoBehaviour
 		((Fader)story.GetComponent( typeof( Fader ) )).enabled = false;
 		var text = envoirnments[2].transform.FindChild( "Text_3" );
 		((GUIText)text.GetComponent( typeof( GUIText ) )).enabled = false;
-		if ( (AudioSource)text.GetComponent( typeof( AudioSource ) ) )
+		if ( text.GetComponent( typeof( AudioSource ) ) )
 		{
 			((AudioSource)text.GetComponent( typeof( AudioSource ) )).enabled = false;
 		}

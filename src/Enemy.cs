@@ -103,9 +103,9 @@ public class Enemy : MonoBehaviour
 		pauseShooting = false;
 		var rayCasterObj = (EnemyRaycaster)gameObject.GetComponentInChildren( typeof( EnemyRaycaster ) );
 		rayCasterObj.Range = 10;
-		yield return new WaitForSeconds( ((float)PauseTime) );
+		yield return new WaitForSeconds( PauseTime );
 		rayCasterObj.Range = InitialRange;
-		yield return new WaitForSeconds( ((float)(PauseTime + 1)) );
+		yield return new WaitForSeconds( PauseTime + 1 );
 		pauseShooting = true;
 	}
 
@@ -227,7 +227,7 @@ public class Enemy : MonoBehaviour
 
 	public virtual void Die()
 	{
-		if ( (MoveTowards)gameObject.GetComponent( typeof( MoveTowards ) ) )
+		if ( gameObject.GetComponent( typeof( MoveTowards ) ) )
 		{
 			((MoveTowards)gameObject.GetComponent( typeof( MoveTowards ) )).enabled = false;
 		}

@@ -103,7 +103,7 @@ public class EnemyAnimationController : MonoBehaviour
 						// Lerp runs once per call, not per frame. It covers only deltaTime * 1.5
 						// of the distance, for example 3% at 0.02 s.
 						transform.position = Vector3.Lerp( transform.position, intialPosition, Time.deltaTime * 1.5f );
-						yield return new WaitForSeconds( (float)2 );
+						yield return new WaitForSeconds( 2 );
 						anim.Play( idle );
 						hasMove = false;
 						stopMoving = false;

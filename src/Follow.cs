@@ -15,7 +15,7 @@ public partial class Follow : MonoBehaviour
 
     public virtual void Update()
     {
-        if (((bool)target) && followTarget)
+        if (target && followTarget)
         {
             Vector3 position = gameObject.transform.position;
             position.x = target.gameObject.transform.position.x;

@@ -5,13 +5,13 @@ using Boo.Lang;
 public partial class GameUI : MonoBehaviour
 {
     public GUISkin skin;
-    private object showmainmenu;
+    private bool showmainmenu;
     public LabelText TextLabel;
     public AudioClip menuSound;
     
     public virtual void Start()
     {
-        if ((bool) GetComponent(typeof(LabelText))) TextLabel = (LabelText) GetComponent(typeof(LabelText));
+        if (GetComponent(typeof(LabelText))) TextLabel = (LabelText) GetComponent(typeof(LabelText));
     }
     
     public virtual void Update()
@@ -20,13 +20,13 @@ public partial class GameUI : MonoBehaviour
     
     public virtual void PauseGame()
     {
-        if (!Boo.Lang.Runtime.RuntimeServices.ToBool(showmainmenu)) showmainmenu = true;
+        if (!showmainmenu) showmainmenu = true;
         else showmainmenu = false;
     }
     
     public virtual void OnGUI()
     {
-        if ((bool) skin)
+        if (skin)
         {
             GUI.skin = skin;
             skin.label.fontSize = 25;
@@ -34,11 +34,11 @@ public partial class GameUI : MonoBehaviour
             skin.label.fontSize = 15;
             skin.label.alignment = TextAnchor.UpperLeft;
         }
-        if (Boo.Lang.Runtime.RuntimeServices.ToBool(showmainmenu))
+        if (showmainmenu)
         {
             GUI.Box(new Rect(0, Screen.height / 2 - 60, Screen.width, 180), "Mainmenu");
             Screen.lockCursor = false;
-            if ((bool) skin) skin.label.fontSize = 25;
+            if (skin) skin.label.fontSize = 25;
             if (GUI.Button(new Rect(Screen.width / 2 - 150, Screen.height / 2, 300, 40), "RESUME"))
             {
                 AudioSource.PlayClipAtPoint(menuSound, Vector3.zero);

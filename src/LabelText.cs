@@ -19,11 +19,11 @@ public partial class LabelText : MonoBehaviour
     
     public virtual void OnGUI()
     {
-        if ((bool) skin) GUI.skin = skin;
+        if (skin) GUI.skin = skin;
         if (Time.time >= texttime) textalpha += (0 - textalpha) / 100;
         else textalpha += (1 - textalpha) / 100;
         GUI.color = new Color(1, 1, 1, textalpha);
-        if ((bool) skin)
+        if (skin)
         {
             skin.label.alignment = TextAnchor.MiddleCenter;
             skin.label.fontSize = 25;

@@ -37,7 +37,7 @@ public class WaveEndController : MonoBehaviour
 	public virtual  void  Start (){
 		ShowEndText ();
 		WaveNum = WaveManager.WaveNum;
-		TotalWaves = ((System.Array)((WaveManager)WaveManagerObj.gameObject.GetComponent(typeof(WaveManager))).Waves).Length - 1;
+		TotalWaves = ((WaveManager)WaveManagerObj.gameObject.GetComponent(typeof(WaveManager))).Waves.Length - 1;
 		AddCashAfterLevel ();
 		Updates ();
 	}
@@ -303,7 +303,7 @@ public class WaveManager : MonoBehaviour
 	public virtual  void  Update (){
 		if (spawnenable) 
         {
-			if (WaveNum <= ((System.Array)NumEenemyWave).Length) 
+			if (WaveNum <= NumEenemyWave.Length) 
             {
 			}
 			DisplayEnemiesCountAndTimeAndCash ();
@@ -340,7 +340,7 @@ public class WaveManager : MonoBehaviour
 	}
 
 	public virtual  void  EnableButton (){
-		if (WaveNum <= ((System.Array)Waves).Length - 1) 
+		if (WaveNum <= Waves.Length - 1) 
         {
 		}
 	}
@@ -364,7 +364,7 @@ public class WaveManager : MonoBehaviour
 
 	public virtual  void  NextWave (){
 		WaveNum += 1;
-		if (WaveNum <= ((System.Array)NumEenemyWave).Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
+		if (WaveNum <= NumEenemyWave.Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
 		Waves [WaveNum - 1].SetActive (true);
 		SetNextObjective ();
 		SetPostCounterInStart ();
@@ -380,11 +380,11 @@ public class WaveManager : MonoBehaviour
 
 		// When no later wave exists, control returns to LevelSelection after unlocking the next
 		// map.
-		if (WaveNum <= ((Waves).Length) - 1) 
+		if (WaveNum <= Waves.Length - 1) 
         {
             ((GUITexture)GameObject.Find("NextWave").GetComponent(typeof(GUITexture))).enabled = true;
 			WaveNum += 1;
-			if (WaveNum <= ((System.Array)NumEenemyWave).Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
+			if (WaveNum <= NumEenemyWave.Length) NumEnemyInWave = NumEenemyWave [WaveNum - 1];
 			((HealthRefill)GetComponent(typeof(HealthRefill))).RefillChecker (WaveNum - 1);
 			Waves [WaveNum - 1].SetActive (true);
 			SetNextObjective ();
@@ -561,7 +561,7 @@ public class Skidmarks : MonoBehaviour
 	}
 
 	public virtual  void  LateUpdate (){
-		WheelCollider[] colliders = (WheelCollider[])FindObjectsOfType(typeof(WheelCollider)) as WheelCollider[];
+		WheelCollider[] colliders = (WheelCollider[])FindObjectsOfType(typeof(WheelCollider));
 		// Every WheelCollider in the scene gets a "Wheel Skidmarks" component. This check runs
 		// each frame, before the early return.
 		for (int c = 0; c < colliders.Length; c++) if (!colliders [c].GetComponent ("Wheel Skidmarks")) colliders [c].gameObject.AddComponent ("Wheel Skidmarks");
