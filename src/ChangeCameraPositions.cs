@@ -110,11 +110,11 @@ public partial class ChangeCameraPositions : MonoBehaviour
 
 	public virtual void HideLastStory()
 	{
-		// Environment 2 must hold children named story_3 and Text_3 with these components.
-		var story = envoirnments[2].transform.FindChild( "story_3" );
+		// The last environment must hold children named story_3 and Text_3 with these components.
+		var story = envoirnments[TotalPositions].transform.FindChild( "story_3" );
 		((GUITexture)story.GetComponent( typeof( GUITexture ) )).enabled = false;
 		((Fader)story.GetComponent( typeof( Fader ) )).enabled = false;
-		var text = envoirnments[2].transform.FindChild( "Text_3" );
+		var text = envoirnments[TotalPositions].transform.FindChild( "Text_3" );
 		((GUIText)text.GetComponent( typeof( GUIText ) )).enabled = false;
 		if ( text.GetComponent( typeof( AudioSource ) ) )
 		{

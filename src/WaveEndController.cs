@@ -319,9 +319,9 @@ public class WaveManager : MonoBehaviour
 		// The wave's time is loaded once per wave, and NextWave clears isTimeRead to reload it.
 		if (!isTimeRead) TimeOfWave = WaveTimes [WaveNum - 1];
 		isTimeRead = true;
-		TimeOfWave -= (Time.deltaTime * 1);
+		TimeOfWave -= Time.deltaTime;
 		// "00" rounds to two digits, so 7.6 seconds shows as "08".
-		TimeObj.text = "" + TimeOfWave.ToString ("00");
+		TimeObj.text = TimeOfWave.ToString ("00");
 		if (TimeOfWave <= 0) 
         {
             TimeOfWave = 0;
@@ -514,7 +514,7 @@ public class Skidmarks : MonoBehaviour
 
 	public virtual  void  Start (){
 		// Section positions are used directly as vertices, so this object must sit at the origin.
-		if (transform.position != new Vector3(0, 0, 0)) transform.position = new Vector3(0, 0, 0);
+		if (transform.position != Vector3.zero) transform.position = Vector3.zero;
 	}
 
 	public virtual  void  Awake (){
